@@ -27,6 +27,31 @@ public class Const {
 		PHASE3,
 	}
 
+	/// <summary>
+	/// Effect indexes into AudioCtrl._SE; 1 is the button, 6 and 7 the item taps.
+	/// </summary>
+	public class SE {
+		public const int SPLASH       = 0;
+		public const int MARK_SPAWN   = 2;
+		public const int JUDGE_NORMAL = 3;
+		public const int JUDGE_DAMAGE = 4;
+		public const int ROTATE       = 5;
+		public const int BREAK        = 8;
+		public const int RESULT       = 9;
+		public const int SP_OK        = 10;
+		public const int GET          = 11;
+		public const int ST01_COMP    = 12;
+		public const int POP          = 13;
+	}
+
+	/// <summary>
+	/// Music indexes into AudioCtrl._BGM.
+	/// </summary>
+	public class BGM {
+		public const int HOME = 0;
+		public const int PLAY = 1;
+	}
+
 	//Scene Const ----------
 	public const string	SCENE_SPLASH             = "Sc01Splash";
 	public const string	SCENE_HOME               = "Sc02Home";
