@@ -48,26 +48,32 @@ public static class Program {
 	}
 
 	/// <summary>
-	/// Presses on the screen point of the active object of that name nearest to the camera for one
-	/// frame, then releases there the next.
+	/// Presses on the screen point of the active object of that name for one frame, then releases
+	/// there the next; of several, the nearest to the camera, those that can be touched first.
 	/// </summary>
 	static void tap(string name) {
-		Camera view = Camera.main;
 		GameObject target = null;
 		foreach (GameObject go in Engine.objects) {
 			if (go.name != name || !go.activeInHierarchy) continue;
-			if (target == null || view.WorldToScreenPoint(go.transform.position).z < view.WorldToScreenPoint(target.transform.position).z) target = go;
+			if (target == null || (tappable(go) == tappable(target) ? depth(go) < depth(target) : tappable(go))) target = go;
 		}
 		if (target == null) {
 			Console.WriteLine("no active object named " + name);
 			return;
 		}
-		Vector3 point = view.WorldToScreenPoint(target.transform.position);
+		Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
 		Engine.Press(point);
 		Engine.Step(FRAME);
 		Engine.Release(point);
 		Engine.Step(FRAME);
 	}
+
+	static bool tappable(GameObject go) {
+		BoxCollider box = go.GetComponent<BoxCollider>();
+		return box != null && box.enabled;
+	}
+
+	static float depth(GameObject go) { return Camera.main.WorldToScreenPoint(go.transform.position).z; }
 
 	/// <summary>
 	/// Presses at the screen centre, and the next frame releases 200 pixels that way.

@@ -80,7 +80,7 @@ public static class Scenes {
 		ctrl._BtnGameMore = button<TouchUpCtrl>("BtnMoreGames", -1, view).gameObject;
 		button<TouchUpCtrl>("BtnHowToPlay", -2, view);
 		make("SceneCtrl").AddComponent<SceneCtrl>();
-		button<TouchDownCtrl>("BtnTapToStart", 3, null)._isSEShot = false;
+		button<TouchDownCtrl>("BtnTapToStart", 3, null);
 	}
 
 	static void game() {

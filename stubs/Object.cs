@@ -57,8 +57,9 @@ namespace UnityEngine {
 
 		public GameObject(string name) {
 			this.name = name;
+			transform = new Transform { gameObject = this, mAwoken = true };
+			mComponents.Add(transform);
 			Engine.sObjects.Add(this);
-			transform = AddComponent<Transform>();
 		}
 
 		public GameObject gameObject { get { return this; } }
