@@ -100,8 +100,6 @@ namespace UnityEngine {
 				if (c.Intersect(ray, out float d) && d <= maxDistance) {
 					maxDistance = d;
 					hitInfo.collider = c;
-					hitInfo.distance = d;
-					hitInfo.point = ray.origin + ray.direction * d;
 				}
 			}
 			return (object)hitInfo.collider != null;

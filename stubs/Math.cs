@@ -18,7 +18,6 @@ namespace UnityEngine {
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -71,8 +70,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Mathf {
@@ -84,10 +81,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random sRandom = new System.Random();
-
-		/// <summary>Restarts the sequence from a seed.</summary>
-		public static int seed { set { sRandom = new System.Random(value); } }
+		static readonly System.Random sRandom = new System.Random();
 
 		/// <summary>max is excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : min + sRandom.Next(max - min); }
