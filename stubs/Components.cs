@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.dll), which is not here: camera, physics, renderers,
 // animations, sound and particles, each only as far as the scripts use it. Nothing is drawn or heard.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine {
 
