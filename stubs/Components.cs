@@ -59,23 +59,25 @@ namespace UnityEngine {
 		Vector3 half { get { Vector3 s = Vector3.Scale(size, transform.localScale) / 2; return new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)); } }
 
 		internal bool Overlaps(BoxCollider other) {
+			Vector3 lo = min, hi = max, otherLo = other.min, otherHi = other.max;
 			for (int i = 0; i < 3; i++) {
-				if (max[i] < other.min[i] || other.max[i] < min[i]) return false;
+				if (hi[i] < otherLo[i] || otherHi[i] < lo[i]) return false;
 			}
 			return true;
 		}
 
 		/// <summary>The distance along the ray to the box, when the ray meets it.</summary>
 		internal bool Intersect(Ray ray, out float distance) {
+			Vector3 lo = min, hi = max;
 			float near = 0, far = float.PositiveInfinity;
 			distance = 0;
 			for (int i = 0; i < 3; i++) {
 				float o = ray.origin[i], d = ray.direction[i];
 				if (Mathf.Abs(d) < 1e-9f) {
-					if (o < min[i] || o > max[i]) return false;
+					if (o < lo[i] || o > hi[i]) return false;
 					continue;
 				}
-				float t1 = (min[i] - o) / d, t2 = (max[i] - o) / d;
+				float t1 = (lo[i] - o) / d, t2 = (hi[i] - o) / d;
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 				if (near > far) return false;

@@ -32,8 +32,9 @@ public class iTween : MonoBehaviour {
 	public static void MoveFrom(GameObject target, Hashtable args) {
 		Vector3 now = position(target, args);
 		Vector3 from = axes(args, now);
-		mover(target, args)(from);
-		launch(target, args, from, now, mover(target, args));
+		Action<Vector3> move = mover(target, args);
+		move(from);
+		launch(target, args, from, now, move);
 	}
 
 	public static void MoveBy(GameObject target, Hashtable args) {
