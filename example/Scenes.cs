@@ -62,7 +62,7 @@ public static class Scenes {
 		AudioCtrl ctrl = audio.AddComponent<AudioCtrl>();
 		ctrl._AudioSourceBGM = audio.AddComponent<AudioSource>();
 		ctrl._SE = new AudioClip[SE_NAMES.Length];
-		ctrl._AudioSourceSE = new AudioSource[SE_NAMES.Length + 1];
+		ctrl._AudioSourceSE = new AudioSource[SE_NAMES.Length];
 		for (int i = 0; i < SE_NAMES.Length; i++) ctrl._SE[i] = new AudioClip(SE_NAMES[i], 0.5f);
 		for (int i = 0; i < ctrl._AudioSourceSE.Length; i++) ctrl._AudioSourceSE[i] = make("SE" + i, 0, 0, audio).AddComponent<AudioSource>();
 		ctrl._BGM = new AudioClip[BGM_NAMES.Length];

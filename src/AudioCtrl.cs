@@ -58,9 +58,8 @@ public class AudioCtrl : MonoBehaviour {
 
 	//　効果音を再生する 位置指定
 	public void playSE( int pSENumber, Vector3 pPosition, bool pFlgPositionZ=true ){
-		// Takes the first idle source. If none of the checked sources is idle, the effect is
-		// dropped.
-		for( int i=0; i<_AudioSourceSE.Length - 1; i++) {
+		// Takes the first idle source. If none is idle, the effect is dropped.
+		for( int i=0; i<_AudioSourceSE.Length; i++) {
 			if( _AudioSourceSE[i].isPlaying == false ){
 				if( pFlgPositionZ ){
 					pPosition.z = _PositionZ;
@@ -90,7 +89,7 @@ public class AudioCtrl : MonoBehaviour {
 	//	SE音を全てストップする。
 	public void stopSEAll(){
 		if (instance != null){
-			for( int i=0; i<_AudioSourceSE.Length - 1; i++) {
+			for( int i=0; i<_AudioSourceSE.Length; i++) {
 				_AudioSourceSE[i].audio.Stop();
 			}
 		}

@@ -531,6 +531,7 @@ public class MainGame : Flick {
 		// Parks items at x 5, where new crossings start or end.
 		_starObj.transform.position = new Vector3(5 , 0, 0);
 		iTween.Stop(_speedDownObj);
+		_speedDownMovingFlg = false;
 		_speedDownObj.transform.position = new Vector3(5 , 0, 0);
 	}
 }

@@ -21,7 +21,7 @@ public class SwipeCtrl : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Largest vertical drift allowed during a move before the gesture stops counting as a swipe.
+	/// Largest horizontal drift allowed during a move before the gesture stops counting as a swipe.
 	/// </summary>
 	public float comfortZone;
 	public float minSwipeDist;
@@ -75,8 +75,8 @@ public class SwipeCtrl : MonoBehaviour {
      
     void touchMove(Vector3 pPosition){
     	Debug.Log("swipe:touchMove");
-    	// Only vertical drift is compared with comfortZone; horizontal motion is not limited here.
-    	if (Mathf.Abs(pPosition.y - startPos.y) > comfortZone){
+    	// Only horizontal drift is compared with comfortZone, so the vertical swipe is not limited here.
+    	if (Mathf.Abs(pPosition.x - startPos.x) > comfortZone){
     		couldBeSwipe = false;
     	}
     }

@@ -355,10 +355,12 @@ namespace UnityEngine {
 	/// <summary>
 	/// There is no Java here: it logs the static method it would call.
 	/// </summary>
-	public class AndroidJavaClass {
+	public class AndroidJavaClass : System.IDisposable {
 		readonly string mClassName;
 
 		public AndroidJavaClass(string className) { mClassName = className; }
+
+		public void Dispose() { }
 
 		public void CallStatic(string methodName, params object[] args) {
 			Debug.Log("AndroidJavaClass: " + mClassName + "." + methodName + " (no Java here, nothing called)");

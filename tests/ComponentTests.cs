@@ -58,6 +58,8 @@ public class ComponentTests {
 		for (int i = 0; i < 2; i++) {
 			Engine.Press(new Vector3(320, 600, 0));
 			Engine.Step(Program.FRAME);
+			Input.mousePosition = new Vector3(320, 500, 0);
+			Engine.Step(Program.FRAME);
 			Engine.Release(new Vector3(320, 400, 0));
 			Engine.Step(Program.FRAME);
 		}

@@ -200,6 +200,8 @@ public class JobTests {
 		first.stopSE(0);
 		first.playSE(Const.SE.RESULT);
 		Assert.Equal("se_result", first._AudioSourceSE[0].clip.name);
+		for (int i = 2; i < first._AudioSourceSE.Length; i++) first.playSE(Const.SE.GET);
+		Assert.True(first._AudioSourceSE[first._AudioSourceSE.Length - 1].isPlaying);
 		first.stopSEAll();
 		first.stopBGM();
 		Assert.DoesNotContain(first._AudioSourceSE, s => s.isPlaying);

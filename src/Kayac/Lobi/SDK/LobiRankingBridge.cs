@@ -7,8 +7,10 @@ namespace Kayac.Lobi.SDK
 		public static void PresentRanking()
 		{
 			// Calls a static Java method, so this only runs on Android.
-			AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.kayac.lobi.sdk.ranking.unity.LobiRankingBridge");
-			unityPlayerClass.CallStatic("presentRanking");
+			using (AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.kayac.lobi.sdk.ranking.unity.LobiRankingBridge"))
+			{
+				unityPlayerClass.CallStatic("presentRanking");
+			}
 		}
 	}
 }
