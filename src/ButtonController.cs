@@ -7,17 +7,17 @@ public class ButtonController : MonoBehaviour {
 	public void actionBtnStart(){
 		Debug.Log( "tappStart");
 		// Scene names must match scenes in the build.
-		Application.LoadLevel("GameScene");
+		Application.LoadLevel(Const.SCENE_GAME);
 	}
 	public void actionRetry(){
 		Debug.Log( "tappRetry");
 		// AudioCtrl survives scene loads, so effects are stopped before reloading.
 		AudioCtrl.GetInstance().stopSEAll();
-		Application.LoadLevel("GameScene");
+		Application.LoadLevel(Const.SCENE_GAME);
 	}
 	public void actionTitle(){
 		Debug.Log( "tappTitle");
-		Application.LoadLevel("Sc02Home");
+		Application.LoadLevel(Const.SCENE_HOME);
 	}
 	public void actionRecommend(){
 		GameCtrl.GetInstance().showMoreGames();

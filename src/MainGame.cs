@@ -91,12 +91,12 @@ public class MainGame : Flick {
 				if( flg == 1 && _starMovingFlg == false){
 					_starMovingFlg = true;
 					int ran = Random.Range(1,3);
-					float from = 5;
+					float from = Const.itemStartPositionX;
 					// Items start at x = 5 or -5 at random and cross linearly to the other side.
 					if( ran == 1){
-						from = -5;
+						from = -Const.itemStartPositionX;
 					}
-					float high = Random.Range(-2f,2f);
+					float high = Random.Range(-Const.itemStartPositionY,Const.itemStartPositionY);
 					_starObj.transform.localPosition = new Vector3(from, high, 0);
 					Hashtable hash = new Hashtable();
 					hash.Add("x" , -1 * from);
@@ -114,11 +114,11 @@ public class MainGame : Flick {
 					if( flg == 1 ){
 						_speedDownMovingFlg = true;
 						int ran = Random.Range(1,3);
-						float from = 5;
+						float from = Const.itemStartPositionX;
 						if( ran == 1){
-							from = -5;
+							from = -Const.itemStartPositionX;
 						}
-						float high = Random.Range(-2f,2f);
+						float high = Random.Range(-Const.itemStartPositionY,Const.itemStartPositionY);
 						_speedDownObj.transform.localPosition = new Vector3(from, high, 0);
 						Hashtable hash = new Hashtable();
 						hash.Add("x" , -1 * from);
@@ -142,11 +142,11 @@ public class MainGame : Flick {
 		Const.CMARK_TYPE type = getCmarkType (circleFlg);
 
 		if (type == Const.CMARK_TYPE.CIRCLE) {
-			GameObject target = Instantiate (Resources.Load ("Prefab/CircleMark"), new Vector3 (x, y, 1000), Quaternion.identity)as GameObject;
+			GameObject target = Instantiate (Resources.Load (Const.CIRCLE_MARK_PATH), new Vector3 (x, y, Const.START_Z_POSITON), Quaternion.identity)as GameObject;
 			target.GetComponent<CMark>().startMove(type , _markSpeed);
 			_targetCMarkList.Add(target);
 		} else {
-			GameObject target = Instantiate (Resources.Load ("Prefab/CMark"), new Vector3 (x, y, 1000), Quaternion.identity)as GameObject;
+			GameObject target = Instantiate (Resources.Load (Const.C_MARK_PATH), new Vector3 (x, y, Const.START_Z_POSITON), Quaternion.identity)as GameObject;
 			
 			if(narrowFlg){
 				Debug.Log("narrowFlg");
@@ -342,7 +342,7 @@ public class MainGame : Flick {
 			iTween.RotateTo(_gameOverImage.gameObject , hash);
 
 			// At speed 1100 or more the broken-screen image fades from alpha 1 to 0.2.
-			if (_markSpeed >= 1100f) {
+			if (_markSpeed >= Const.BROKEN_SPEED) {
 				iTween.ValueTo(this.gameObject, iTween.Hash("from" , 1 , "to" , 0.2f , "time", 0.2f , "onupdate" , "tweenAlpha"));
 			}
 		}
@@ -353,7 +353,7 @@ public class MainGame : Flick {
 	}
 
 	public void brokenScreen(){
-		if (_markSpeed >= 1100f) {
+		if (_markSpeed >= Const.BROKEN_SPEED) {
 			AudioCtrl.GetInstance ().playSE (Const.SE.BREAK);
 			_brokenImage.enabled = true;
 			// The 0.5s delay lets the broken glass and break sound show before the result.
@@ -404,7 +404,7 @@ public class MainGame : Flick {
 		Vector3 startPos = cmark._startPosition;
 		// Divides by z and then multiplies by z, so this is just the start position times 0.01.
 		Vector3 uiPos = new Vector3(startPos.x/startPos.z, startPos.y/startPos.z, 0)*startPos.z*0.01f;
-		GameObject getFEffect = Instantiate (Resources.Load ("Prefab/Point"), uiPos, Quaternion.identity)as GameObject;
+		GameObject getFEffect = Instantiate (Resources.Load (Const.POINT_PATH), uiPos, Quaternion.identity)as GameObject;
 		getFEffect.GetComponent<TextMesh> ().text = "+ " + addScore.ToString("F1");
 
 		Hashtable hash = new Hashtable();
@@ -443,7 +443,7 @@ public class MainGame : Flick {
 		Debug.Log ("tappSpeedDown");
 		_speedDownMovingFlg = false;
 		iTween.Stop(_speedDownObj);
-		_speedDownObj.transform.position = new Vector3(5 , 0, 0);
+		_speedDownObj.transform.position = new Vector3(Const.itemStartPositionX , 0, 0);
 		// Halves the rate for future marks; later marks keep raising it from the halved value.
 		_markSpeed = _markSpeed / 2;
 		foreach (GameObject tag in _targetCMarkList) {
@@ -459,7 +459,7 @@ public class MainGame : Flick {
 		bool isStarComp = false;
 		_starMovingFlg = false;
 		iTween.Stop(_starObj);
-		_starObj.transform.position = new Vector3(5 , 0, 0);
+		_starObj.transform.position = new Vector3(Const.itemStartPositionX , 0, 0);
 
 		// Lights the first unlit star; only lighting the last one completes the set.
 		for (int i = 0; i < _possessStars.Length; i++) {
@@ -483,7 +483,7 @@ public class MainGame : Flick {
 			stopItems();
 			_header.SetActive(false);
 
-			GameObject hyperEye = Instantiate( Resources.Load("Prefab/HyperEye")) as GameObject;
+			GameObject hyperEye = Instantiate( Resources.Load(Const.CUTIN_HYPER_EYE_PATH)) as GameObject;
 			hyperEye.GetComponent<HyperEye>().startHeyerEyeAnimation(this);
 		}
 		AudioCtrl.GetInstance ().playSE (Const.SE.GET);
@@ -505,7 +505,7 @@ public class MainGame : Flick {
 			float x = Random.Range (-200f, 200f);
 			float y = Random.Range (-350f, 350f);
 
-			GameObject target = Instantiate (Resources.Load ("Prefab/CMark"), new Vector3 (x, y, 1000), Quaternion.identity)as GameObject;
+			GameObject target = Instantiate (Resources.Load (Const.C_MARK_PATH), new Vector3 (x, y, Const.START_Z_POSITON), Quaternion.identity)as GameObject;
 
 			target.GetComponent<CMark>().startMove(type , 300f);
 			_targetCMarkList.Add(target);
@@ -529,9 +529,9 @@ public class MainGame : Flick {
 	void stopItems(){
 		iTween.Stop(_starObj);
 		// Parks items at x 5, where new crossings start or end.
-		_starObj.transform.position = new Vector3(5 , 0, 0);
+		_starObj.transform.position = new Vector3(Const.itemStartPositionX , 0, 0);
 		iTween.Stop(_speedDownObj);
 		_speedDownMovingFlg = false;
-		_speedDownObj.transform.position = new Vector3(5 , 0, 0);
+		_speedDownObj.transform.position = new Vector3(Const.itemStartPositionX , 0, 0);
 	}
 }
