@@ -22,7 +22,7 @@ public class CMark : MonoBehaviour {
 	void Awake () {
 		// Needs a GameObject named "Main Camera" carrying MainGame, and children "CMarkSprite" and
 		// "runMan".
-		_mainCamera = GameObject.Find ("Main Camera").gameObject.camera;
+		_mainCamera = GameObject.Find ("Main Camera").camera;
 		_mainGame = _mainCamera.GetComponent<MainGame> ();
 		_cMarkSprite = this.transform.FindChild("CMarkSprite");
 		_runMan = this.transform.FindChild("runMan").GetComponent<SpriteRenderer>();

@@ -36,7 +36,7 @@ public class HyperEye : MonoBehaviour {
 		_starEffectList = new List<GameObject> ();
 
 		foreach (Transform tf in _eyeDropsObj.transform) {
-			GameObject eyeObj = Instantiate (Resources.Load (Const.EFFECT_STAR_PATH), tf.transform.position , Quaternion.identity)as GameObject;
+			GameObject eyeObj = Instantiate (Resources.Load (Const.EFFECT_STAR_PATH), tf.position , Quaternion.identity)as GameObject;
 			_starEffectList.Add(eyeObj);
 		}
 

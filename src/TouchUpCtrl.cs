@@ -35,7 +35,7 @@ public class TouchUpCtrl : TouchCtrl {
 				//if SenderObject == touchedObjecct
 				if(gameObject == tmpGObj && gameObject.name == tmpGObj.name){
 					mFlgButtonDown = true;
-					mBgnObject = tmpGObj.gameObject;
+					mBgnObject = tmpGObj;
 					ScaleTo(_ScaleUp, SCALE_UP, _ScaleUpSize);
 					
 				} 

@@ -62,7 +62,6 @@ namespace UnityEngine {
 			Engine.sObjects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy {
