@@ -52,11 +52,11 @@ public abstract class Flick : MonoBehaviour {
 			Vector3 v = Input.mousePosition;
 			v.z = 10;
 			
-			Vector3 _afterPosition = camera.ScreenToWorldPoint(v);
+			Vector3 afterPosition = camera.ScreenToWorldPoint(v);
 
 			// The flick is computed even when the release ray hits nothing; judge then receives a
 			// null hitObj.
-			Const.FLICK_TYPE type = checkFlick(_beforePosition, _afterPosition);
+			Const.FLICK_TYPE type = checkFlick(_beforePosition, afterPosition);
 			
 			//camera Object
 			Ray ray = camera.ScreenPointToRay(Input.mousePosition);

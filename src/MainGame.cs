@@ -404,15 +404,15 @@ public class MainGame : Flick {
 		Vector3 startPos = cmark._startPosition;
 		// Divides by z and then multiplies by z, so this is just the start position times 0.01.
 		Vector3 uiPos = new Vector3(startPos.x/startPos.z, startPos.y/startPos.z, 0)*startPos.z*0.01f;
-		GameObject getFEffect = Instantiate (Resources.Load (Const.POINT_PATH), uiPos, Quaternion.identity)as GameObject;
-		getFEffect.GetComponent<TextMesh> ().text = "+ " + addScore.ToString("F1");
+		GameObject pointEffect = Instantiate (Resources.Load (Const.POINT_PATH), uiPos, Quaternion.identity)as GameObject;
+		pointEffect.GetComponent<TextMesh> ().text = "+ " + addScore.ToString("F1");
 
 		Hashtable hash = new Hashtable();
 		hash.Add("y" , 0.5f);
 		hash.Add("time" , 1f);
-		iTween.MoveBy( getFEffect , hash);
+		iTween.MoveBy( pointEffect , hash);
 		// The popup is destroyed at 0.5s, partway through its 1s rise.
-		Destroy(getFEffect , 0.5f);
+		Destroy(pointEffect , 0.5f);
 	}
 
 	/// <summary>
@@ -446,9 +446,9 @@ public class MainGame : Flick {
 		_speedDownObj.transform.position = new Vector3(Const.itemStartPositionX , 0, 0);
 		// Halves the rate for future marks; later marks keep raising it from the halved value.
 		_markSpeed = _markSpeed / 2;
-		foreach (GameObject tag in _targetCMarkList) {
-			if (tag != null) {
-				tag.GetComponent<CMark> ().speedDown ();
+		foreach (GameObject target in _targetCMarkList) {
+			if (target != null) {
+				target.GetComponent<CMark> ().speedDown ();
 			}	
 		}
 		AudioCtrl.GetInstance ().playSE (Const.SE.SP_OK);
@@ -477,8 +477,8 @@ public class MainGame : Flick {
 		if (isStarComp) {
 			Debug.Log("StarComp");
 			// The marks are destroyed but the list keeps them until hyperEyeTime replaces it.
-			foreach(GameObject tag in _targetCMarkList){
-				Destroy(tag);
+			foreach(GameObject target in _targetCMarkList){
+				Destroy(target);
 			}
 			stopItems();
 			_header.SetActive(false);
