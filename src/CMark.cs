@@ -99,7 +99,7 @@ public class CMark : MonoBehaviour {
 		//ランマンを消す．消えた瞬間に．
 
 		_runMan.enabled = false;
-		//偶然状態のアクティブ化
+		//ダメージ状態のアクティブ化
 		_damageSprite.enabled = true;
 		//画面外へ向けてＣマークを移動
 

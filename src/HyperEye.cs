@@ -55,8 +55,8 @@ public class HyperEye : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Has no caller here; it must run after hyperEyeAnimation, since it uses the black sprite,
-	/// game and star list set earlier.
+	/// Called by the cut-in animation's end event; it must run after hyperEyeAnimation, since it uses
+	/// the black sprite, game and star list set earlier.
 	/// </summary>
 	public void animationFin(){
 		gameObject.GetComponent<SpriteRenderer> ().enabled = false;

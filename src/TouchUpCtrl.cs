@@ -11,7 +11,7 @@ public class TouchUpCtrl : TouchCtrl {
 	private bool mFlgButton;
 	//ボタンが押され続けているかどうかを判定している
 	private GameObject mBgnObject;
-	//マウスが押された場合のアセットバージャー
+	//離された時に当たったボタン、sendNextで渡す
 	private GameObject mTouchHit;
 	//ボタンを押していたかを判定
 	private bool mFlgButtonDown;

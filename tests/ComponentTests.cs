@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 16: each script on an object of its own, stepped through frames.
+/// The view, swipe, effect and wall scripts: each on an object of its own, stepped through frames.
 /// </summary>
 public class ComponentTests {
 

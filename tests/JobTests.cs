@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, from the start the README gives.
+/// What the game does, each through the scenes that the start builds.
 /// </summary>
 public class JobTests {
 
